@@ -6,13 +6,13 @@ using UnityEngine;
 /// </summary>
 public class AIDirector : MonoBehaviour {
 
-    float waveSpace;
+    float waveSpace = 3.0f;
     float nextWaveIn;
     int level;
     Vector3 center;
 
-    string[] colours;
-    float[] weights;
+    string[] colours = {"turquoise", "cobalt", "violet", "crimson", "orange", "lime", "cyan", "magenta", "yellow", "red", "blue", "green"};
+    float[] weights = {1, 1, 1, 1, 1, 1, 2, 2, 2, 6, 6, 6};
     float weightTotal;
 
     /// <summary>
@@ -20,7 +20,7 @@ public class AIDirector : MonoBehaviour {
     /// creatures across the scene.
     /// </summary>
     static int alive;
-    int aliveCap;
+    int aliveCap = 5;
     void Spawn(int amount, string[] colour, string item)
     {
         GameObject gameobj;

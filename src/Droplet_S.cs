@@ -13,15 +13,15 @@ public class Droplet_S : MonoBehaviour {
 
 	public GameObject player;
     bool grounded;
-    float speed;
-    float jumpSpeed;
-    float gravity;
+    float speed = 80.0f;
+    float jumpSpeed = 60.0f;
+    float gravity = 100.0f;
 
     Vector3 moveDirection;
 
-    float rotationSpeed;
-    float playerChaseDist;
-    float myDamage;
+    float rotationSpeed = 5.0f;
+    float playerChaseDist = 150.0f;
+    float myDamage = 100.0f;
 
 
 	/// <summary>

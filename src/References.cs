@@ -8,7 +8,7 @@ public class References : MonoBehaviour {
     public GameObject laserHandle;
     public static GameObject laserObj;
     public GameObject dropletHandle;
-    public static Object dropletObj;
+    public static GameObject dropletObj;
     public GameObject playerHandle;
     public static GameObject playerObj;
     public GameObject walkerHandle;

@@ -1,16 +1,16 @@
 using UnityEngine;
 
 public class Walker_S : MonoBehaviour {
-	private float speed; // The speed when walking
+	private float speed = 80.0f; // The speed when walking
 	private float jumpSpeed; // How high we jump
-	private float gravity; // The gravity for the character
+	private float gravity = 100.0f; // The gravity for the character
 	private Vector3 moveDirection = Vector3.zero;
-	private float rotationSpeed;
-    private float playerChaseDist;
-    private float myDamageVsPlayer;
-    private float myDamageVsFlower;
+	private float rotationSpeed = 5.0f;
+    private float playerChaseDist = 150.0f;
+    private float myDamageVsPlayer = 40.0f;
+    private float myDamageVsFlower = 60.0f;
 	private bool grounded = false;
-    private int eyes;
+    private int eyes = 2;
     private LightColour col;
     public GameObject LeftEye, RightEye;
     private Vector3 center;
@@ -73,6 +73,7 @@ public class Walker_S : MonoBehaviour {
 
     public void EnterFlower(Flower_S flower){
         flower.TakeDamage(myDamageVsFlower);
+        AIDirector.DecreaseAlive();
         Destroy(gameObject);
     }
 

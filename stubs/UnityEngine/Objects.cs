@@ -172,12 +172,12 @@ namespace UnityEngine
     {
         internal bool started;
 
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         /// <summary>Calls this script's method of that name that takes so many arguments, if it has one.</summary>
         internal bool Call(string methodName, object[] args)
         {
-            string key = GetType().FullName + "." + methodName + "/" + args.Length;
+            (Type, string, int) key = (GetType(), methodName, args.Length);
             MethodInfo method;
             if (!methods.TryGetValue(key, out method))
             {

@@ -25,14 +25,14 @@ public class Droplet_S : MonoBehaviour {
 
 
 	/// <summary>
-	/// The last child transform is taken to hold the ColourChanger. With no children, the new empty
-	/// object has no ColourChanger and the lookup fails.
+	/// The last child transform is taken to hold the ColourChanger. With no children, there is no
+	/// object to look in and the lookup fails.
 	/// </summary>
 	public void SetColour(LightColour col)
 	{
         this.col = col;
 
-        GameObject paint = new GameObject();
+        GameObject paint = null;
 
         foreach (Transform child in transform)
         {

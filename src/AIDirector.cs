@@ -44,16 +44,16 @@ public class AIDirector : MonoBehaviour {
             {
                 Vector3 position = center + RandomPlaceOnCircle(900);
                 GameObject drop = Instantiate(gameobj, position, Quaternion.identity) as GameObject;
-                Droplet_S diddle = drop.GetComponent(typeof (Droplet_S)) as Droplet_S;
-                diddle.SetColour(new LightColour(colour[0]));
+                Droplet_S dropScript = drop.GetComponent(typeof (Droplet_S)) as Droplet_S;
+                dropScript.SetColour(new LightColour(colour[0]));
                 alive++;
             }
             else if (item == "walker")
             {
                 Vector3 position = center + RandomPlaceOnCircle(900);
-                GameObject drop = Instantiate(gameobj, position, Quaternion.identity) as GameObject;
-                Walker_S diddle = drop.GetComponent(typeof (Walker_S)) as Walker_S;
-                diddle.SetColour(new LightColour(colour[0]), new LightColour(colour[1]));
+                GameObject walker = Instantiate(gameobj, position, Quaternion.identity) as GameObject;
+                Walker_S walkerScript = walker.GetComponent(typeof (Walker_S)) as Walker_S;
+                walkerScript.SetColour(new LightColour(colour[0]), new LightColour(colour[1]));
                 alive++;
             }
 
@@ -107,10 +107,10 @@ public class AIDirector : MonoBehaviour {
             {
                 // Gives about a 90% chance of a single-colour droplet and a 10% chance of a
                 // two-colour walker.
-                float squid = Random.value * 100;
+                float typeRoll = Random.value * 100;
                 string type;
                 int numOfColours;
-                if (squid < 90) {
+                if (typeRoll < 90) {
                     type = "droplet";
                     numOfColours = 1;
                 }
@@ -125,13 +125,13 @@ public class AIDirector : MonoBehaviour {
                 {
                     // This is a weighted pick. With weights {1,3} and total 4, a roll of 2.5
                     // passes 1 and stops at colour index 1.
-                    float toCoin = Random.value * weightTotal;
-                    float coinFlip = 0;
+                    float roll = Random.value * weightTotal;
+                    float runningWeight = 0;
 
-                    for (int col=0;coinFlip < weightTotal; col++)
+                    for (int col=0;runningWeight < weightTotal; col++)
                     {
-                        coinFlip += weights[col];
-                        if (coinFlip > toCoin)
+                        runningWeight += weights[col];
+                        if (runningWeight > roll)
                         {
                             spawncolours[c] = colours[col];
                             break;

@@ -72,20 +72,16 @@ public class AIDirector : MonoBehaviour {
         	z *= -1;
     	}
     	// x and z are swapped here; either way the point stays on the circle.
-    	Vector3 spawnPos = new Vector3(z, 0, x);
-		return spawnPos;
+		return new Vector3(z, 0, x);
   	}
 
     // Use this for initialization
 	void Start () {
-        int w;
-
         // Each weight is truncated to an int before it is summed, but the draw in Update adds the
         // untruncated weights.
         foreach (float weight in weights)
         {
-            w = (int)weight;
-            weightTotal += w;
+            weightTotal += (int)weight;
         }
 	    
 	}

@@ -30,17 +30,17 @@ public class Walker_S : MonoBehaviour {
     void FixedUpdate() {
         if (grounded) {
             // We are grounded, so recalculate movedirection
-            Vector3 playerPos;
+            Vector3 target;
             // Chase the player only when they are within chase range and nearer than the home
             // centre is. Otherwise head back to the centre.
             float dist = Vector3.Distance(player.transform.position, transform.position);
             if(dist < playerChaseDist && dist < Vector3.Distance(center, transform.position)){
-                playerPos = player.transform.position;
+                target = player.transform.position;
             }else{
-                playerPos = center;
+                target = center;
             }
             
-            Vector3 dir = (playerPos - transform.position);
+            Vector3 dir = (target - transform.position);
             // Flattened so the walker turns only around the vertical axis.
             dir.y = 0;
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(dir), rotationSpeed * Time.deltaTime);

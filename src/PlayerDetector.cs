@@ -11,10 +11,10 @@ public class PlayerDetector : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        Quaternion tot = Quaternion.Euler(-MouseLook.rotationY,
+        Quaternion aim = Quaternion.Euler(-MouseLook.rotationY,
                                         MouseLook.rotationX,
                                         0);
-        Matrix4x4 start_mat = Matrix4x4.TRS(cam.transform.position, tot, Vector3.one);
+        Matrix4x4 start_mat = Matrix4x4.TRS(cam.transform.position, aim, Vector3.one);
         Vector3 end = new Vector3(0, 0, 1);
 
         Vector3 worldEnd = start_mat.MultiplyPoint(end);

@@ -54,7 +54,7 @@ public class ColourDish : MonoBehaviour {
             else
             {
                 
-                colours[previous].transform.localScale = new Vector3(1,1,1);
+                colours[previous].transform.localScale = Vector3.one;
             }
 
             colours[previous].animation.Play("idle");

@@ -15,7 +15,7 @@ public class PlayerDetector : MonoBehaviour {
                                         MouseLook.rotationX,
                                         0);
         Matrix4x4 start_mat = Matrix4x4.TRS(cam.transform.position, aim, Vector3.one);
-        Vector3 end = new Vector3(0, 0, 1);
+        Vector3 end = Vector3.forward;
 
         Vector3 worldEnd = start_mat.MultiplyPoint(end);
         worldEnd = worldEnd - cam.transform.position;

@@ -13,8 +13,7 @@ public class ColourCalc : MonoBehaviour {
             return colour1;
         }
 
-        // Both operands of this test check colour1.
-        if (colour1.Equals("gray") || colour1.Equals("gray"))
+        if (colour1.Equals("gray") || colour2.Equals("gray"))
         {
             return new LightColour("gray");
         }
